@@ -614,7 +614,8 @@ namespace RevitProject
         private void GridModule_SelectionChanged(object sender, EventArgs e)
         {
             // The properties grid reloads only when the current row index differs from curRow.
-            if (!(GridModule.CurrentRow.Index == curRow))
+            // While a new module list is bound there is no current row, and nothing to reload.
+            if (GridModule.CurrentRow != null && !(GridModule.CurrentRow.Index == curRow))
             {
                 GridProperties.DataSource = propertiesService.getProperties(Convert.ToString(comboBox1.SelectedValue), GridModule.CurrentRow.DataBoundItem as ModuleModel, false);
             }

@@ -72,6 +72,7 @@ namespace RevitProject.Service
         internal List<ModuleModel> GetModuleList(string xMLpath)
         {   
             XMLModel xMLModel = xmlService.readXML(xmlService.getXElement(xMLpath));
+            xmlModelList.Clear();
             foreach (XMLModel xmlItem in xmlService.getXMLModelbyNodeName(xMLModel, "module"))
             {
                 xmlModelList.Add(xmlItem);

@@ -202,10 +202,10 @@ namespace RevitProject.Service
                 /*
                  * Getting the connextion data and the selected connection node from the xml file.
                  */
-                XMLModel selectedConnectionData = xmlItem.ChildClasses.Find(m => m.node == "connection-data").ChildClasses.Find(m => m.node == "connection");
-                if (selectedConnectionData.listXMLAttribute.Find(m => m.attributeName == "id").attributeValue != connectorId)
+                XMLModel selectedConnectionData = xmlItem.ChildClasses.Find(m => m.node == "connection-data").ChildClasses.Find(m => m.node == "connection" && m.listXMLAttribute.Find(a => a.attributeName == "id").attributeValue == connectorId);
+                if (selectedConnectionData == null)
                 {
-                    continue;//if not equal skip to next iteration
+                    continue;//no connection with this id in the module: skip to next iteration
                 }
                 //fill the module Parameter from the selected connector.
                 List<XMLModel> moduleParameters = selectedConnectionData.ChildClasses.Where(m => m.node == "parameter").ToList();
