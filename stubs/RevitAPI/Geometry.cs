@@ -49,20 +49,16 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class CurveArray : IEnumerable<Curve>
+    public class CurveArray
     {
         readonly List<Curve> curves = new List<Curve>();
         public void Append(Curve curve) { curves.Add(curve); }
-        public IEnumerator<Curve> GetEnumerator() { return curves.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    public class CurveArrArray : IEnumerable<CurveArray>
+    public class CurveArrArray
     {
         readonly List<CurveArray> loops = new List<CurveArray>();
         public void Append(CurveArray curves) { loops.Add(curves); }
-        public IEnumerator<CurveArray> GetEnumerator() { return loops.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
     /// <summary>Points at one face of an element's geometry.</summary>

@@ -25,7 +25,7 @@ namespace RevitProject.Tests
                 Assert.Equal("Units", Grid(form, "GridProperties").Columns[2].HeaderText);
                 Assert.Equal(new[] { "Airflow|547|l/s" }, Rows(Grid(form, "GridProperties")));
             }
-            typeof(Helper).GetField("_CurrentLanguage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            ForgetLanguage();
             using (MainForm reopened = new MainForm((UIApplication)null))
                 Assert.Equal("Browse", Field<Button>(reopened, "BtnBrowse").Text);
         }

@@ -43,6 +43,12 @@ namespace RevitProject.Tests
         internal static void FreshUserFolder()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
+            ForgetLanguage();
+        }
+
+        /// <summary>Makes the add-in read the stored language again, as a new session does.</summary>
+        internal static void ForgetLanguage()
+        {
             typeof(Helper).GetField("_CurrentLanguage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
