@@ -114,6 +114,7 @@ namespace RevitProject
                 comboBox1.DataSource = xmlComboBoxDataSources;
                 if (moduleService != null)
                 {
+                    moduleService.Clear();
                     // An empty list means the ZIP held no XML file, so the user only sees the
                     // error and the grids are left unchanged.
                     if (xmlComboBoxDataSources.Count == 0)

@@ -47,7 +47,7 @@ namespace RevitProject.Tests
             {
                 Browse(form, ProductZip(ProductXml.Replace("version=\"1.1\"", "version=\"1.10\"")), messages);
                 Assert.Equal("XML file not found", messages[0]);
-                Assert.EndsWith("File is not a valid import file.", messages[1]);
+                Assert.Equal("File is not a valid import file.", messages[1]);
                 Assert.Empty(Grid(form, "GridModule").Rows);
             }
         }
