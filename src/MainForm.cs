@@ -130,9 +130,10 @@ namespace RevitProject
                     else
                     {
                         GridModule.DataSource = moduleService.GetModuleList(xmlComboBoxDataSources.First().Value);
-                        // Assumes the module list has at least one row.
-                        GridModule.Rows[0].Selected = true;
-                        GridProperties.DataSource = propertiesService.getProperties(xmlComboBoxDataSources.First().Value, GridModule.Rows[0].DataBoundItem as ModuleModel, false);
+                        // A file without modules leaves both grids empty.
+                        if (GridModule.Rows.Count > 0)
+                            GridModule.Rows[0].Selected = true;
+                        GridProperties.DataSource = GridModule.Rows.Count == 0 ? null : propertiesService.getProperties(xmlComboBoxDataSources.First().Value, GridModule.Rows[0].DataBoundItem as ModuleModel, false);
                         // The handler is attached only after the grids are filled, so the first
                         // binding does not trigger a second properties lookup. Each successful
                         // browse attaches it once more.
@@ -235,6 +236,8 @@ namespace RevitProject
                 if (moduleModelSelectedList.Count == 0)
                 {
                     System.Windows.Forms.MessageBox.Show("No module selected to insert.");
+                    transaction.RollBack();
+                    m_Doc.Close(false);
                     return;
                 }
                 //Create a family
@@ -584,9 +587,13 @@ namespace RevitProject
 
                 FamilyParameter parameterTemp = familyManager.AddParameter(uniqueParameterName, group, parameter, prameter.isInstanceParameter);
 
-                // The stored value joins value and units with a space, for example "12 mm". The
-                // dictionary keeps the value without units.
-                familyManager.Set(parameterTemp, (Convert.ToString(prameter.value) + " " +prameter.Units).TrimStringTab());
+                // The stored value joins value and units with a space, for example "12 mm". Only a
+                // text parameter takes it as a string; any other type parses it as a user types it.
+                // The dictionary keeps the value without units.
+                if (parameter == Autodesk.Revit.DB.ParameterType.Text)
+                    familyManager.Set(parameterTemp, (Convert.ToString(prameter.value) + " " +prameter.Units).TrimStringTab());
+                else
+                    familyManager.SetValueString(parameterTemp, (Convert.ToString(prameter.value) + " " +prameter.Units).TrimStringTab());
                 addedditionalParams.Add(uniqueParameterName, Convert.ToString(prameter.value).TrimStringTab());
 
 

@@ -126,7 +126,9 @@ namespace RevitProject.Service
         /// </summary>
         public XMLModel readXML(XElement element, XMLModel parent = null)
         {
-
+            // No element (getXElement found no readable file) gives no model.
+            if (element == null)
+                return null;
             XMLModel xmlModel = new XMLModel();
             xmlModel.node = element.Name.LocalName;
             xmlModel.Value = element.HasElements == true ? "" : element.Value;
@@ -163,6 +165,11 @@ namespace RevitProject.Service
             {
                 xMLModelList = new XMLModelList();
             }
+            // A file that could not be read has no nodes.
+            if (xMLModel == null)
+            {
+                return xMLModelList;
+            }
             
             // Matches on local name only, so namespaces are ignored. The start node itself is
             // included, and results come in depth-first document order.
@@ -182,7 +189,7 @@ namespace RevitProject.Service
         {
             XMLModel xMLModel = readXML(getXElement(xMLPath));
             // Uses the first generalinfo node and replaces commas with spaces, so "A,B" becomes "A
-            // B". A missing generalinfo node or attribute throws.
+            // B". A missing or unreadable file, generalinfo node or attribute throws.
             return getXMLModelbyNodeName(xMLModel, "generalinfo")[0].listXMLAttribute.Find(m => m.attributeName == "air-handler-unit-term").attributeValue.Replace(",", " ");
         }
 

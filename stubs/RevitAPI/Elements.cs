@@ -238,7 +238,24 @@ namespace Autodesk.Revit.DB
 
         public FamilyParameter get_Parameter(string name) { return parameters.Find(m => m.Name == name); }
 
+        /// <summary>Sets a text parameter of the current type; any other parameter type refuses a string.</summary>
         public void Set(FamilyParameter familyParameter, string value)
+        {
+            if (familyParameter.Type != ParameterType.Text)
+                throw new ArgumentException("The storage type of the parameter is not string.");
+            Store(familyParameter, value);
+        }
+
+        /// <summary>Sets a number parameter of the current type from its text as a user types it: a number, then its unit.</summary>
+        public void SetValueString(FamilyParameter familyParameter, string value)
+        {
+            double number;
+            if (familyParameter.Type == ParameterType.Text || !double.TryParse(value.Trim().Split(' ')[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number))
+                throw new ArgumentException("The value string is not valid for the parameter.");
+            Store(familyParameter, value);
+        }
+
+        void Store(FamilyParameter familyParameter, string value)
         {
             document.CheckModifiable();
             if (CurrentType == null)

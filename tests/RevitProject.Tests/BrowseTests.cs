@@ -40,14 +40,16 @@ namespace RevitProject.Tests
         }
 
         [Fact]
-        public void Browse_ReportsAZipWithoutXmlAndAnotherVersion()
+        public void Browse_ReportsAZipWithoutXmlAnotherVersionOrUnreadableXml()
         {
             List<string> messages = new List<string>();
             using (MainForm form = Browse(new MainForm((UIApplication)null), Zip("unit.dxf", Drawing), messages))
             {
                 Browse(form, ProductZip(ProductXml.Replace("version=\"1.1\"", "version=\"1.10\"")), messages);
+                Browse(form, ProductZip(ProductXml.Replace("</revit-xml>", "")), messages);
                 Assert.Equal("XML file not found", messages[0]);
                 Assert.Equal("File is not a valid import file.", messages[1]);
+                Assert.Equal("File is not a valid import file.", messages[2]);
                 Assert.Empty(Grid(form, "GridModule").Rows);
             }
         }
