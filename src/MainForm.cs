@@ -590,10 +590,11 @@ namespace RevitProject
                 // The stored value joins value and units with a space, for example "12 mm". Only a
                 // text parameter takes it as a string; any other type parses it as a user types it.
                 // The dictionary keeps the value without units.
+                string valueWithUnits = (Convert.ToString(prameter.value) + " " +prameter.Units).TrimStringTab();
                 if (parameter == Autodesk.Revit.DB.ParameterType.Text)
-                    familyManager.Set(parameterTemp, (Convert.ToString(prameter.value) + " " +prameter.Units).TrimStringTab());
+                    familyManager.Set(parameterTemp, valueWithUnits);
                 else
-                    familyManager.SetValueString(parameterTemp, (Convert.ToString(prameter.value) + " " +prameter.Units).TrimStringTab());
+                    familyManager.SetValueString(parameterTemp, valueWithUnits);
                 addedditionalParams.Add(uniqueParameterName, Convert.ToString(prameter.value).TrimStringTab());
 
 
