@@ -22,16 +22,15 @@ namespace RevitProject
         {
             try
             {
-                String tabName = "Ventaro";
-                // Despite the variable name, this string is the panel title on the Add-Ins tab.
-                RibbonPanel ribbonPanel = application.CreateRibbonPanel(tabName);
+                String panelName = "Ventaro";
+                RibbonPanel ribbonPanel = application.CreateRibbonPanel(panelName);
                 // The last argument is the full name of the command class run on click, looked up
                 // in this assembly.
-                PushButton pushbutton1 = ribbonPanel.AddItem(new PushButtonData("Ventaro Revit Plugin", "Ventaro Revit Plugin", AddInPath, "RevitProject.Program")) as PushButton;
-                pushbutton1.LargeImage = new System.Windows.Media.Imaging.BitmapImage(new Uri(Path.Combine(ButtonIconsFolder, "CreateWall.jpg"), UriKind.Absolute));
-                pushbutton1.Image = new System.Windows.Media.Imaging.BitmapImage(new Uri(Path.Combine(ButtonIconsFolder, "CreateWall-S.jpg"), UriKind.Absolute));
-                pushbutton1.ToolTip = "Ventaro Revit Plugin";
-                pushbutton1.ToolTipImage = new System.Windows.Media.Imaging.BitmapImage(new Uri(Path.Combine(ButtonIconsFolder, "CreateWallTooltip.jpg"), UriKind.Absolute));
+                PushButton pushButton = ribbonPanel.AddItem(new PushButtonData("Ventaro Revit Plugin", "Ventaro Revit Plugin", AddInPath, "RevitProject.Program")) as PushButton;
+                pushButton.LargeImage = new System.Windows.Media.Imaging.BitmapImage(new Uri(Path.Combine(ButtonIconsFolder, "CreateWall.jpg"), UriKind.Absolute));
+                pushButton.Image = new System.Windows.Media.Imaging.BitmapImage(new Uri(Path.Combine(ButtonIconsFolder, "CreateWall-S.jpg"), UriKind.Absolute));
+                pushButton.ToolTip = "Ventaro Revit Plugin";
+                pushButton.ToolTipImage = new System.Windows.Media.Imaging.BitmapImage(new Uri(Path.Combine(ButtonIconsFolder, "CreateWallTooltip.jpg"), UriKind.Absolute));
                 return Result.Succeeded;
             }
             catch
