@@ -31,7 +31,7 @@ namespace RevitProject
         private ModuleService moduleService = null;
         private PropertiesService propertiesService = null;
         private Extrusion extrusion = null;
-        private Autodesk.Revit.Creation.FamilyItemFactory f;
+        private Autodesk.Revit.Creation.FamilyItemFactory familyCreate;
         double flow = 547;
         UIApplication uIApplication;
         public Transaction transcationMain { get; set; }
@@ -180,11 +180,11 @@ namespace RevitProject
             try
             {
                 View view = null;
-                FilteredElementCollector levelCollector = new FilteredElementCollector(m_Doc).OfClass(typeof(View));
+                FilteredElementCollector viewCollector = new FilteredElementCollector(m_Doc).OfClass(typeof(View));
 
                 // Takes whichever view the collector yields first. That view is used for the
                 // import, the bounding box and the connector geometry.
-                foreach (View view2 in levelCollector)
+                foreach (View view2 in viewCollector)
                 {
 
                     view = view2;
@@ -195,7 +195,7 @@ namespace RevitProject
                 BoundingBoxXYZ boundingBoxXYZ = new BoundingBoxXYZ();
                 boundingBoxXYZ.Min = new XYZ(0, 0, 0);
                 boundingBoxXYZ.Max = new XYZ(0, 0, 0);
-                f = m_Doc.FamilyCreate;
+                familyCreate = m_Doc.FamilyCreate;
                 foreach (DataGridViewRow dataRow in GridModule.Rows)
                 {
                     // An unset checkbox cell holds null, and Convert.ToBoolean(null) returns
@@ -273,7 +273,7 @@ namespace RevitProject
 
                             // Each connector gets a solid extrusion of depth 0.1 on its plane,
                             // pinned so it stays with the drawing.
-                            extrusion = f.NewExtrusion(false, profileCurveArrayArray, SketchPlane.Create(m_Doc, plane1), 0.1);
+                            extrusion = familyCreate.NewExtrusion(false, profileCurveArrayArray, SketchPlane.Create(m_Doc, plane1), 0.1);
 
                             extrusion.Pinned = true;
 
@@ -565,7 +565,7 @@ namespace RevitProject
                 }
 
                 BuiltInParameterGroup group = BuiltInParameterGroup.INVALID;
-                Autodesk.Revit.DB.ParameterType parameter = Autodesk.Revit.DB.ParameterType.Text;
+                Autodesk.Revit.DB.ParameterType parameterType = Autodesk.Revit.DB.ParameterType.Text;
                 try
                 {
                     // The group name is upper-cased before parsing; an unknown or empty group
@@ -580,18 +580,18 @@ namespace RevitProject
                 {
                     // Enum.Parse is case-sensitive here, so the type must match an enum name
                     // exactly; anything else falls back to Text.
-                    parameter = (Autodesk.Revit.DB.ParameterType)(Enum.Parse(typeof(Autodesk.Revit.DB.ParameterType), prameter.parameterType));
+                    parameterType = (Autodesk.Revit.DB.ParameterType)(Enum.Parse(typeof(Autodesk.Revit.DB.ParameterType), prameter.parameterType));
                 }
-                catch { parameter = Autodesk.Revit.DB.ParameterType.Text; }
+                catch { parameterType = Autodesk.Revit.DB.ParameterType.Text; }
 
 
-                FamilyParameter parameterTemp = familyManager.AddParameter(uniqueParameterName, group, parameter, prameter.isInstanceParameter);
+                FamilyParameter parameterTemp = familyManager.AddParameter(uniqueParameterName, group, parameterType, prameter.isInstanceParameter);
 
                 // The stored value joins value and units with a space, for example "12 mm". Only a
                 // text parameter takes it as a string; any other type parses it as a user types it.
                 // The dictionary keeps the value without units.
                 string valueWithUnits = (Convert.ToString(prameter.value) + " " +prameter.Units).TrimStringTab();
-                if (parameter == Autodesk.Revit.DB.ParameterType.Text)
+                if (parameterType == Autodesk.Revit.DB.ParameterType.Text)
                     familyManager.Set(parameterTemp, valueWithUnits);
                 else
                     familyManager.SetValueString(parameterTemp, valueWithUnits);
