@@ -314,21 +314,21 @@ namespace RevitProject
 
                         if (connectorProfileType == ConnectorProfileType.Rectangular)
                         {
-                            para = ((Element)ductConnector).get_Parameter((BuiltInParameter)(-1133404));
+                            para = ductConnector.get_Parameter((BuiltInParameter)(-1133404));
                             para.Set(exstrusionitem.Item2.Height);
 
-                            para = ((Element)ductConnector).get_Parameter((BuiltInParameter)(-1133403));
+                            para = ductConnector.get_Parameter((BuiltInParameter)(-1133403));
                             para.Set(exstrusionitem.Item2.width);
 
                         }
                         else if (connectorProfileType == ConnectorProfileType.Round)
                         {
-                            para = para = ((Element)ductConnector).get_Parameter((BuiltInParameter)(-1133415));
+                            para = ductConnector.get_Parameter((BuiltInParameter)(-1133415));
                             para.Set(exstrusionitem.Item2.Height);
 
                         }
 
-                        para = ((Element)ductConnector).get_Parameter((BuiltInParameter)(-1140219));
+                        para = ductConnector.get_Parameter((BuiltInParameter)(-1140219));
 
                         // Supply and exhaust air connectors get 2, and every other system type
                         // gets 1.
@@ -351,7 +351,7 @@ namespace RevitProject
                                 // Names are looked up in upper case. When the connector has no
                                 // such parameter, the lookup yields null and Set throws; the catch
                                 // logs the name and moves on to the next property.
-                                para = ((Element)ductConnector).LookupParameter(connectorParameter.parameterName.ToUpper());
+                                para = ductConnector.LookupParameter(connectorParameter.parameterName.ToUpper());
                                 para.Set(connectorParameter.value);
                             }
                             catch
@@ -408,7 +408,7 @@ namespace RevitProject
             Family family;
             // Loads the saved family file into the project document, not into the template
             // document.
-            var isLoaded = m_Doc_Main.LoadFamily(fileSavePath, loaderOption, out family);
+            m_Doc_Main.LoadFamily(fileSavePath, loaderOption, out family);
             // Only the first type of the loaded family is kept.
             foreach (var item in family.GetFamilySymbolIds())
             {
