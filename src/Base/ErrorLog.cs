@@ -15,7 +15,7 @@ namespace RevitProject.Base
             checkLogFileExist();
             // The stamp is taken once per call in the current culture's format, so every entry
             // written by one call shares the same time.
-            string sLogFormat = DateTime.Now.ToShortDateString().ToString() + " " + DateTime.Now.ToLongTimeString().ToString() + " ==> ";
+            string sLogFormat = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToLongTimeString() + " ==> ";
 
             // Passing true appends to the file, so earlier sessions' entries are kept.
             StreamWriter sw = new StreamWriter(filepath, true);
@@ -27,7 +27,7 @@ namespace RevitProject.Base
         internal static void logError(string Message, ErrorTypeEnums ErrorType)
         {
             checkLogFileExist();
-            string sLogFormat = DateTime.Now.ToShortDateString().ToString() + " " + DateTime.Now.ToLongTimeString().ToString() + " ==> ";
+            string sLogFormat = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToLongTimeString() + " ==> ";
 
             StreamWriter sw = new StreamWriter(filepath, true);
             sw.WriteLine(sLogFormat + "ErrorType " + ErrorType.ToString() + "---- Message " + Message);

@@ -80,14 +80,12 @@ namespace RevitProject.Service
             // Type 0 maps to Unit and any other whole number to Component; a non-numeric type, or
             // a missing type or refdxf attribute, throws. Module holds refdxf, the key later used
             // to find this module again.
-            List<ModuleModel> list = xmlModelList.Where(m => m.node == "module").Select(m => new ModuleModel()
+            return xmlModelList.Where(m => m.node == "module").Select(m => new ModuleModel()
             {
                 ModuleType = Convert.ToInt32(m.listXMLAttribute.Find(m2 => m2.attributeName == "type").attributeValue) == (int)EnumModuleType.Unit ? EnumModuleType.Unit.ToString() : EnumModuleType.Component.ToString(),
                 Module = m.listXMLAttribute.Find(m1 => m1.attributeName == "refdxf").attributeValue,
                 xMLModel = m
             }).ToList();
-
-            return list;
         }
         #endregion
     }

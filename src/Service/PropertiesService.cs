@@ -128,7 +128,7 @@ namespace RevitProject.Service
                         {
                             // visible is read before getAll is tested, so a parameter lacking it
                             // throws even when getAll is true. Only "1" counts as visible.
-                            properties.Visible = itemParameter.listXMLAttribute.Find(m => m.attributeName == "visible").attributeValue == "1" ? true : false;
+                            properties.Visible = itemParameter.listXMLAttribute.Find(m => m.attributeName == "visible").attributeValue == "1";
                             if (properties.Visible || getAll == true)//if true then only add the details
                             {
                                 /*
@@ -147,7 +147,7 @@ namespace RevitProject.Service
                                 properties.parameterName = itemParameter.listXMLAttribute.Find(m => m.attributeName == "parameter-name").attributeValue;
                                 properties.parameterType = itemParameter.listXMLAttribute.Find(m => m.attributeName == "parameter-type").attributeValue;
                                 properties.parameterGroup = itemParameter.listXMLAttribute.Find(m => m.attributeName == "parameter-group").attributeValue;
-                                properties.isInstanceParameter = itemParameter.listXMLAttribute.Find(m => m.attributeName == "is-instance").attributeValue == "1" ? true : false;
+                                properties.isInstanceParameter = itemParameter.listXMLAttribute.Find(m => m.attributeName == "is-instance").attributeValue == "1";
                                 propertyModelList.Add(properties);
                             }
 
@@ -252,8 +252,7 @@ namespace RevitProject.Service
                     }
                 }
             }
-            List<PropertiesModel> list = propertyModelList;
-            return list;
+            return propertyModelList;
         }
     }
 }

@@ -83,8 +83,7 @@ namespace RevitProject.Service
                 // when loading throws.
                 if (System.IO.File.Exists(filePath))
                 {
-                    XElement xEle = XElement.Load(filePath);
-                    return xEle;
+                    return XElement.Load(filePath);
                 }
                 else
                 {
